@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ScenePicker : MonoBehaviour
+{
+    [SerializeField]
+    public string scenePath;
+}
