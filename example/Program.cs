@@ -36,7 +36,7 @@ public static class Program
                 click = new Vector3(float.Parse(words[1]), float.Parse(words[2]), 0);
                 break;
             case "button":
-                MonoBehaviour target = PlayerLoop.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>()).First(b => b.GetType().GetMethod(words[1]) != null);
+                MonoBehaviour target = PlayerLoop.Behaviours().First(b => b.GetType().GetMethod(words[1]) != null);
                 target.GetType().GetMethod(words[1]).Invoke(target, words.Skip(2).ToArray());
                 break;
             case "select":

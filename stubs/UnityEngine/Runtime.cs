@@ -68,7 +68,7 @@ public static class PlayerLoop
 
     internal static IEnumerable<Collider> Colliders() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<Collider>());
 
-    private static IEnumerable<MonoBehaviour> Behaviours() => objects.ToList().Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>());
+    public static IEnumerable<MonoBehaviour> Behaviours() => objects.ToList().Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>());
 
     private static void Contact(Collider a, Collider b, string phase)
     {
