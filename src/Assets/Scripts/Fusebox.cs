@@ -35,7 +35,7 @@ public class Fusebox : MonoBehaviour
             }
             else
             {
-                Debug.LogError(string.Empty + ObjectToToggle.name + " is not a powered object. Please make sure it is correct object");
+                Debug.LogError(ObjectToToggle.name + " is not a powered object. Please make sure it is correct object");
             }
         }
         else

@@ -88,7 +88,7 @@ public class Switch : MonoBehaviour
             }
             else
             {
-                Debug.LogError(string.Empty + ObjectToToggle.name + " is not a powered object. Please make sure it is correct object");
+                Debug.LogError(ObjectToToggle.name + " is not a powered object. Please make sure it is correct object");
             }
         }
         else
