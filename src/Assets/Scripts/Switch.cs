@@ -33,13 +33,13 @@ public class Switch : MonoBehaviour
 
         if(pressing)
         {
-            Obj_Properties player = collidingObject != null ? collidingObject.GetComponent<Obj_Properties>() : null;
-            if(player != null && player.GetState() == PhysicsState.SOL && pressed == false)
+            Obj_Properties obj = collidingObject != null ? collidingObject.GetComponent<Obj_Properties>() : null;
+            if(obj != null && obj.GetState() == PhysicsState.SOL && pressed == false)
             {
                 ToggleObject();
                 pressed = true;
             }
-            else if(player != null && player.GetState() == PhysicsState.LIQ && pressed == true)
+            else if(obj != null && obj.GetState() == PhysicsState.LIQ && pressed == true)
             {
                 ToggleObject();
                 pressed = false;
